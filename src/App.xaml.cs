@@ -1,0 +1,11 @@
+namespace CamisaMLS;
+
+public partial class App : Application
+{
+    public App()
+    {
+        InitializeComponent();
+
+        MainPage = new NavigationPage(new MainPage());
+    }
+}
