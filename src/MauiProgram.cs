@@ -11,6 +11,8 @@ public static class MauiProgram
             .UseMauiApp<App>()
             .UseMauiMTAdmob();
 
+        builder.Services.AddSingleton<IScreenshotService, ScreenshotService>();
+
         return builder.Build();
     }
 }

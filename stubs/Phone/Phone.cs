@@ -6,6 +6,7 @@
 //   type NAME TEXT  sets the text of the entry named NAME
 // While the app asks something (an alert, a permission), the next line answers it.
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Text;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Handlers;
@@ -23,6 +24,9 @@ public static class Phone
     {
         thread = new PhoneThread();
         question = null;
+        Permissions.storage = PermissionStatus.Unknown;
+        typeof(Screenshot).GetMethod("SetDefault", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, [new PhoneScreenshot()]);
+        typeof(Share).GetMethod("SetDefault", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, [new PhoneShare()]);
         SynchronizationContext.SetSynchronizationContext(thread);
 
         var application = new MainApplication();

@@ -64,4 +64,57 @@ public class PhoneTests
         Assert.Equal(3, screen.Split("ad: load interstitial").Length - 1);
         Assert.Equal(2, screen.Split("ad: show interstitial").Length - 1);
     }
+
+    /// <summary>
+    /// Runs the phone and takes back the pictures it saved, removing them.
+    /// </summary>
+    static (string Screen, Dictionary<string, string> Saved) RunSaving(params string[] lines)
+    {
+        var pictures = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.Create);
+        var before = Directory.GetFiles(pictures);
+        var screen = Run("en-US", lines);
+        var saved = Directory.GetFiles(pictures).Except(before).ToDictionary(Path.GetFileName, File.ReadAllText);
+        foreach (var name in saved.Keys)
+        {
+            File.Delete(Path.Combine(pictures, name));
+        }
+
+        return (screen, saved);
+    }
+
+    [Fact]
+    public void SaveAllowedWritesTheShirtToPictures()
+    {
+        var (screen, saved) = RunSaving("tap Inter Miami", "type Entry_name MESSI", "type Entry_nro 7", "tap Btn_Save", "allow", "ok");
+
+        var (name, picture) = Assert.Single(saved);
+        Assert.Matches(@"^screenshot_\d{8}_\d{6}\.jpg$", name);
+        Assert.Contains("label \"MESSI\" #231F20 padrao 35\nlabel \"7\" #231F20 padrao 370\n", picture);
+        Assert.DoesNotContain("button", picture);
+        Assert.DoesNotContain("ad ca-app", picture);
+        Assert.EndsWith("permission: allow StorageWrite? (allow/deny)\nalert: Sucesss: Wallpaper saved to gallery successfully. [OK]\nad: show interstitial\n== Camisa #FEBED6\n"
+            + "label \"\" #DA020E RCM2001 10\nlabel \"MESSI\" #231F20 padrao 35\nlabel \"7\" #231F20 padrao 370\nad ca-app-pub-0000000000000000/0000000000\nbutton Share\nbutton Back\n", screen);
+    }
+
+    [Fact]
+    public void SaveDeniedWritesNoPicture()
+    {
+        var (screen, saved) = RunSaving("tap Inter Miami", "tap Save", "deny", "ok");
+
+        Assert.Empty(saved);
+        Assert.Contains("permission: allow StorageWrite? (allow/deny)\nalert: Sucesss:", screen);
+    }
+
+    [Fact]
+    public void ShareSendsTheShirtAndResetsThePage()
+    {
+        var temporary = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "temp_image.jpg");
+
+        var (screen, _) = RunSaving("tap Inter Miami", "type Entry_name MESSI", "type Entry_nro 7", "tap Save", "allow", "ok", "tap Share");
+
+        var shared = screen.Substring(screen.IndexOf("share: "));
+        Assert.StartsWith($"share: {temporary} image/jpeg\n== Camisa #FEBED6\nlabel \"\" #DA020E RCM2001 10\nlabel \"MESSI\" #231F20 padrao 35\nlabel \"7\" #231F20 padrao 370\n== Camisa", shared);
+        Assert.False(File.Exists(temporary));
+        Assert.EndsWith("entry Entry_name \"PUT YOUR NAME HERE\" #231F20 padrao 35\nentry Entry_nro \"10\" #231F20 padrao 370\nad ca-app-pub-0000000000000000/0000000000\nbutton Save\nbutton Back\n", shared);
+    }
 }
