@@ -15,14 +15,13 @@ namespace CamisaMLS;
 
 public static class Phone
 {
-    static PhoneThread thread;
     static TaskCompletionSource<string> question;
     static IWindow window;
     static IMauiContext context;
 
     public static void Main()
     {
-        thread = new PhoneThread();
+        var thread = new PhoneThread();
         question = null;
         Permissions.storage = PermissionStatus.Unknown;
         typeof(Screenshot).GetMethod("SetDefault", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, [new PhoneScreenshot()]);
@@ -64,7 +63,7 @@ public static class Phone
             var page = CurrentPage();
             if (words[0] == "tap")
             {
-                var name = line.Substring(4);
+                var name = line.Substring(3).Trim();
                 var button = Visible(page).OfType<Button>().FirstOrDefault(b => b.Text == name || b.StyleId == name);
                 if (button == null)
                 {
