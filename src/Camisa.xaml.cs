@@ -60,7 +60,7 @@ public partial class Camisa : ContentPage
             catch
             {
                 await DisplayAlert("Error", "Ih Rapaz... something went wrong, restart your device and try again", "OK");
-                Application.Current.MainPage =  new MainPage();
+                Application.Current.MainPage = new NavigationPage(new MainPage());
             }
         }
 

@@ -105,16 +105,34 @@ public class PhoneTests
         Assert.Contains("permission: allow StorageWrite? (allow/deny)\nalert: Sucesss:", screen);
     }
 
+    static readonly string temporary = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "temp_image.jpg");
+
     [Fact]
     public void ShareSendsTheShirtAndResetsThePage()
     {
-        var temporary = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "temp_image.jpg");
-
         var (screen, _) = RunSaving("tap Inter Miami", "type Entry_name MESSI", "type Entry_nro 7", "tap Save", "allow", "ok", "tap Share");
 
         var shared = screen.Substring(screen.IndexOf("share: "));
         Assert.StartsWith($"share: {temporary} image/jpeg\n== Camisa #FEBED6\nlabel \"\" #DA020E RCM2001 10\nlabel \"MESSI\" #231F20 padrao 35\nlabel \"7\" #231F20 padrao 370\n== Camisa", shared);
         Assert.False(File.Exists(temporary));
         Assert.EndsWith("entry Entry_name \"PUT YOUR NAME HERE\" #231F20 padrao 35\nentry Entry_nro \"10\" #231F20 padrao 370\nad ca-app-pub-0000000000000000/0000000000\nbutton Save\nbutton Back\n", shared);
+    }
+
+    [Fact]
+    public void ShareThatFailsReturnsToAWorkingStartPage()
+    {
+        // A folder where the shared image is written makes the share fail.
+        Directory.CreateDirectory(temporary);
+        try
+        {
+            var (screen, _) = RunSaving("tap Inter Miami", "tap Save", "allow", "ok", "tap Share", "ok", "tap LA Galaxy");
+
+            Assert.Contains("alert: Error: Ih Rapaz... something went wrong, restart your device and try again [OK]\n== MainPage #011745\n", screen);
+            Assert.Contains("ad: show interstitial\n== Camisa #FFFFFF\n", screen);
+        }
+        finally
+        {
+            Directory.Delete(temporary);
+        }
     }
 }
