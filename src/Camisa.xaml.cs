@@ -35,7 +35,9 @@ public partial class Camisa : ContentPage
         // Swaps the editable entries for read-only labels and hides the ad and buttons, so the
         // captured image contains only the shirt name and number.
         PreparaPrint();
-        
+        // Yielding briefly lets the UI loop apply the visibility changes before the capture, as in
+        // Save.
+        await Task.Delay(10);
 
         // With no registered service, nothing is captured and the screen is reset straight away.
         if (_screenshotService != null)
@@ -75,21 +77,33 @@ public partial class Camisa : ContentPage
         // Yielding briefly lets the UI loop apply the visibility changes from PreparaPrint, so the
         // capture shows the labels rather than the entries, ad and buttons.
         await Task.Delay(10);
-        if (await RequestStoragePermissions())
+        var salvo = await RequestStoragePermissions();
+        if (salvo)
         {
-            // Capture the screenshot
-            var screenshot = await _screenshotService.CaptureScreenshotAsync();
+            try
+            {
+                // Capture the screenshot
+                var screenshot = await _screenshotService.CaptureScreenshotAsync();
 
-            // Save the screenshot to the gallery
-            var fileName = $"screenshot_{DateTime.Now:yyyyMMdd_HHmmss}.jpg";
-            
-            await _screenshotService.SaveImageToGallery(screenshot, fileName);
+                // Save the screenshot to the gallery
+                var fileName = $"screenshot_{DateTime.Now:yyyyMMdd_HHmmss}.jpg";
+
+                await _screenshotService.SaveImageToGallery(screenshot, fileName);
+            }
+            catch
+            {
+                salvo = false;
+                await DisplayAlert("Error", "Ih Rapaz... something went wrong, restart your device and try again", "OK");
+            }
         }
         // Restaura os botões
         Btn_Share.IsVisible = true;
         Btn_Voltar.IsVisible = true;
         admob.IsVisible = true;
-        await DisplayAlert("Sucesss", sucessMessage, "OK");
+        if (salvo)
+        {
+            await DisplayAlert("Sucesss", sucessMessage, "OK");
+        }
         var interstitial = CrossMauiMTAdmob.Current;
         interstitial.ShowInterstitial();
     }
@@ -102,7 +116,7 @@ public partial class Camisa : ContentPage
     private async Task<bool> RequestStoragePermissions()
     {
         // The permission is requested only when it is not already granted; a denial skips the
-        // capture, but the rest of the handler still runs.
+        // capture and the success message, but the buttons still come back.
         var readStatus = await Permissions.CheckStatusAsync<Permissions.StorageWrite>();
         if (readStatus != PermissionStatus.Granted)
         {

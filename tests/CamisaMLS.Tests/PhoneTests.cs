@@ -102,7 +102,31 @@ public class PhoneTests
         var (screen, saved) = RunSaving("tap Inter Miami", "tap Save", "deny", "ok");
 
         Assert.Empty(saved);
-        Assert.Contains("permission: allow StorageWrite? (allow/deny)\nalert: Sucesss:", screen);
+        Assert.Contains("permission: allow StorageWrite? (allow/deny)\nad: show interstitial\n", screen);
+        Assert.DoesNotContain("alert: Sucesss", screen);
+    }
+
+    [Fact]
+    public void SaveThatFailsShowsTheErrorAndBringsTheButtonsBack()
+    {
+        // A file where the Pictures folder should be makes the save fail.
+        var home = Environment.GetEnvironmentVariable("HOME");
+        var fake = Directory.CreateTempSubdirectory().FullName;
+        File.WriteAllText(Path.Combine(fake, "Pictures"), "");
+        Environment.SetEnvironmentVariable("HOME", fake);
+        try
+        {
+            var screen = Run("en-US", "tap Inter Miami", "tap Save", "allow", "ok");
+
+            Assert.Contains("permission: allow StorageWrite? (allow/deny)\nalert: Error: Ih Rapaz... something went wrong, restart your device and try again [OK]\nad: show interstitial\n", screen);
+            Assert.DoesNotContain("alert: Sucesss", screen);
+            Assert.EndsWith("ad ca-app-pub-0000000000000000/0000000000\nbutton Share\nbutton Back\n", screen);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("HOME", home);
+            Directory.Delete(fake, true);
+        }
     }
 
     static readonly string temporary = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "temp_image.jpg");
