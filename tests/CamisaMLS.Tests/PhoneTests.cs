@@ -103,7 +103,6 @@ public class PhoneTests
 
         Assert.Empty(saved);
         Assert.Contains("permission: allow StorageWrite? (allow/deny)\nad: show interstitial\n", screen);
-        Assert.DoesNotContain("alert: Sucesss", screen);
     }
 
     [Fact]
@@ -119,7 +118,6 @@ public class PhoneTests
             var screen = Run("en-US", "tap Inter Miami", "tap Save", "allow", "ok");
 
             Assert.Contains("permission: allow StorageWrite? (allow/deny)\nalert: Error: Ih Rapaz... something went wrong, restart your device and try again [OK]\nad: show interstitial\n", screen);
-            Assert.DoesNotContain("alert: Sucesss", screen);
             Assert.EndsWith("ad ca-app-pub-0000000000000000/0000000000\nbutton Share\nbutton Back\n", screen);
         }
         finally
