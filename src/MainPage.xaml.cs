@@ -352,13 +352,11 @@ public partial class MainPage : ContentPage
         Plugin.MauiMTAdmob.CrossMauiMTAdmob.Current.ShowInterstitial();
     }
 
-    private async void btnMiamiHerons_Clicked(object sender, EventArgs e)
+    private async void btnFCCincinnati_Clicked(object sender, EventArgs e)
     {
 
         CarregaAnuncio();
 
-        // The number 29 belongs to the button whose label reads "FC Cincinnati" in the XAML.
-        // Camisa receives only the number, so the handler's name plays no part.
         await Navigation.PushAsync(new Camisa(idioma, 29));
 
         Plugin.MauiMTAdmob.CrossMauiMTAdmob.Current.ShowInterstitial();
