@@ -117,13 +117,13 @@ public partial class Camisa : ContentPage
     {
         // The permission is requested only when it is not already granted; a denial skips the
         // capture and the success message, but the buttons still come back.
-        var readStatus = await Permissions.CheckStatusAsync<Permissions.StorageWrite>();
-        if (readStatus != PermissionStatus.Granted)
+        var status = await Permissions.CheckStatusAsync<Permissions.StorageWrite>();
+        if (status != PermissionStatus.Granted)
         {
-            readStatus = await Permissions.RequestAsync<Permissions.StorageWrite>();
+            status = await Permissions.RequestAsync<Permissions.StorageWrite>();
         }
 
-        return readStatus == PermissionStatus.Granted;
+        return status == PermissionStatus.Granted;
     }
 
     private void AjustaFontes()
