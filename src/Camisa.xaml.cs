@@ -18,8 +18,7 @@ public partial class Camisa : ContentPage
         tipoCamisa = tipo;
         // Loading the interstitial here gives the ad time to arrive before ShowInterstitial runs
         // after a save.
-        var interstitial = CrossMauiMTAdmob.Current;
-        interstitial.LoadInterstitial("ca-app-pub-0000000000000000/0000000000");
+        CrossMauiMTAdmob.Current.LoadInterstitial("ca-app-pub-0000000000000000/0000000000");
         // GetService returns null when the interface is not registered, which is why Share checks
         // for null.
         _screenshotService = MauiApplication.Current.Services.GetService<IScreenshotService>();
@@ -104,8 +103,7 @@ public partial class Camisa : ContentPage
         {
             await DisplayAlert("Sucesss", sucessMessage, "OK");
         }
-        var interstitial = CrossMauiMTAdmob.Current;
-        interstitial.ShowInterstitial();
+        CrossMauiMTAdmob.Current.ShowInterstitial();
     }
 
     private async void Btn_Voltar_Clicked(object sender, EventArgs e)
