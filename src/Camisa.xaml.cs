@@ -441,7 +441,7 @@ public partial class Camisa : ContentPage
             Btn_Save.Text = "Save";
             Btn_Share.Text = "Share";
             Btn_Voltar.Text = "Back";
-            defaultname = "PUT YOUR NAME HERE"; ;
+            defaultname = "PUT YOUR NAME HERE";
             sucessMessage = "Wallpaper saved to gallery successfully.";
         }
         else if (idioma == "ES")
